@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Blocks players that run into a plate.
+/// </summary>
+public class PlateCollider : MonoBehaviour {
+    void OnCollisionEnter2D(Collision2D other){
+        if (other.gameObject.CompareTag("Player")) {
+            // Stops the first tagged player found.
+            GameObject.FindWithTag("Player").GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            Debug.Log("CollisionPlate");
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Blocks players at tables.
+/// </summary>
+public class TableCollider : MonoBehaviour {
+    void OnCollisionEnter2D(Collision2D other){
+        if (other.gameObject.CompareTag("Player")) {
+            // Stops the first tagged player found.
+            GameObject.FindWithTag("Player").GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+        }
+    }
+}
