@@ -82,8 +82,9 @@ public class ComputerScript : MonoBehaviour {
             GlobalVar.gManager.sliderSocialMedia.value += winRew;
         }
 
-        // Ends the run, gives control back and resets state for the next use.
+        // Ends the run and its count, gives control back and resets state for the next use.
         if (spamTime >= time) {
+            StopAllCoroutines();
             socialMediaChecker.GetComponent<P1Movement>().enabled = true;
             socialMediaChecker.GetComponent<Rigidbody2D>().isKinematic = false;
             spamTime = 0;

@@ -53,6 +53,7 @@ public class RouterScript : MonoBehaviour {
         if (fixTime == repetitions) {
             engineerChecker.GetComponent<P1Movement>().enabled = true;
             engineerChecker.GetComponent<Rigidbody2D>().isKinematic = false;
+            StopAllCoroutines();
             fixTime = 0;
             contador = 0;
             check = false;

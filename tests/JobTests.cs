@@ -122,7 +122,8 @@ public class JobTests {
         var changes = Watch(() => Internet);
         Play("0 A1P1", "1 Horizontal_P1=1");
         Assert.Equal(-2.9f, At(1).x, 0.001);
-        Play("3");
+        // The run, then three run-lengths more.
+        Play("16");
         var rises = changes.Where(c => c > 0).ToList();
         Assert.Single(rises);
         Assert.Equal(room.router.rewardRt - 0.04f, rises[0], 0.01);
@@ -134,16 +135,22 @@ public class JobTests {
     public void SocialMedia() {
         NewRoom();
         var changes = Watch(() => GlobalVar.gManager.sliderSocialMedia.value);
+        // A run left alone: the post count falls under 30 after about five seconds.
         Play("0.7 Horizontal_P4=1", "0 A1P4", "1 Horizontal_P4=-1");
         Assert.Equal(2.9f, At(4).x, 0.001);
-        // Pressing A keeps the post count in the window.
+        Play("6");
+        // After the rest, a run kept in the window by pressing A.
+        Play("10", "0 A1P4");
         for (int i = 0; i < 58; i++) {
             Play("0.24", "0 A1P4");
         }
+        Play("30");
         var rises = changes.Where(c => c > 0).ToList();
+        var losses = changes.Where(c => c < -1).ToList();
         Assert.Single(rises);
         Assert.Equal(room.computer.winRew - 0.04f, rises[0], 0.01);
-        Assert.DoesNotContain(changes, c => c < -1);
+        Assert.Single(losses);
+        Assert.Equal(-room.computer.loseRew - 0.04f, losses[0], 0.01);
     }
 
     [Fact]

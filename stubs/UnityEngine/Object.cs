@@ -160,6 +160,8 @@ namespace UnityEngine {
             Engine.routines.Add(running);
             Engine.Resume(running);
         }
+
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => ReferenceEquals(r.owner, this));
     }
 
     /// <summary>
