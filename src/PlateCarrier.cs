@@ -1,12 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Makes the plate follow the first player who touches it.
+/// Makes the carried plate follow the player who picked it up.
 /// </summary>
 public class PlateCarrier : MonoBehaviour {
     private GameObject platePicker;
-
-    private bool assigned;
 
     void Update() {
         if (platePicker != null) {
@@ -15,10 +13,9 @@ public class PlateCarrier : MonoBehaviour {
     }
 
     void OnTriggerEnter2D(Collider2D other){
-        // assigned is never cleared, so the plate stays bound to that first player.
-        if (other.CompareTag("Player") && assigned == false) {
+        // Only the player who picked the plate up has Carrying set.
+        if (other.CompareTag("Player") && other.GetComponent<Carrying>().carry) {
             platePicker = other.gameObject;
-            assigned = true;
         }
     }
 }

@@ -19,12 +19,7 @@ public class PlateChanger : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        // Only switches sprites on; nothing here turns them off.
-        if (idleFull.activeSelf) {
-            carryFull.SetActive(true);
-        }
-        else if (idleEmpty.activeSelf) {
-            carryEmpty.SetActive(true);
-        }
+        carryFull.SetActive(idleFull.activeSelf);
+        carryEmpty.SetActive(idleEmpty.activeSelf);
     }
 }

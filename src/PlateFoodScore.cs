@@ -20,14 +20,20 @@ public class PlateFoodScore : MonoBehaviour {
     public GameObject plateControl2;
     public GameObject chosenTable;
 
+    /// <summary>
+    /// Whether the plate sat on the chosen table last frame, so that it feeds once each time it is
+    /// set down there.
+    /// </summary>
+    private bool onChosenTable;
+
     // Update is called once per frame
     void Update() {
         // Exact position match works because TableScript snaps the plate onto the table.
-        if (gameObject.transform.position == chosenTable.transform.position) {
-            // Starts a new coroutine each frame while the plate stays there, so the reward can
-            // stack.
+        bool onTable = gameObject.transform.position == chosenTable.transform.position;
+        if (onTable && !onChosenTable) {
             StartCoroutine(FoodTime());
         }
+        onChosenTable = onTable;
     }
 
     IEnumerator FoodTime() {

@@ -170,13 +170,22 @@ public class JobTests {
     public void Plates() {
         NewRoom();
         Play("20");
-        float before = GlobalVar.gManager.sliderHunger.value;
-        // P2 takes the plate from Table1 to Table2.
-        Play("0.7 Vertical_P2=1", "0 A1P2", "1.5 Horizontal_P2=1", "0 A1P2", "0");
+        var hunger = Watch(() => GlobalVar.gManager.sliderHunger.value);
+        // P2 takes the plate from Table1 to Table2 and back after the wait.
+        Play("0.7 Vertical_P2=1", "0 A1P2", "1.5 Horizontal_P2=1", "0 A1P2", "3.5");
+        Assert.True(room.plateEmpty.activeSelf);
+        Assert.False(room.plateFull.activeSelf);
+        Play("0 A1P2", "0");
+        Assert.True(room.carryEmpty.activeSelf);
+        Assert.False(room.carryFull.activeSelf);
+        Play("1.5 Horizontal_P2=-1", "0 A1P2", "0.7 Vertical_P2=-1");
+        // Then P3 takes it from Table1 to Table2.
+        Play("0.7 Vertical_P3=1", "0.5 Horizontal_P3=-1", "0 A1P3", "1.5 Horizontal_P3=1", "0 A1P3", "0");
         Assert.True(room.plate.activeSelf);
-        Assert.Equal(2.5f, room.plate.transform.position.x);
-        Assert.False(room.players[1].GetComponent<Carrying>().carry);
-        Assert.True(GlobalVar.gManager.sliderHunger.value > before);
+        Assert.False(room.players[2].GetComponent<Carrying>().carry);
+        var rises = hunger.Where(c => c > 0).ToList();
+        Assert.Equal(2, rises.Count);
+        Assert.All(rises, r => Assert.Equal(room.food.reward - 0.04f, r, 0.01));
     }
 
     [Fact]
