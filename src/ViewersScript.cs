@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Viewer counter display; the game ends when the base value drops to zero or below.
+/// Viewer counter display; the game ends when the viewers shown drop to zero or below.
 /// </summary>
 public class ViewersScript : MonoBehaviour
 {
@@ -30,8 +30,8 @@ public class ViewersScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Checks only the base value, not the shown total including cont.
-        if (viewersValue <= 0) {
+        // Checks the shown total, base value plus cont.
+        if (viewersValue + Mathf.FloorToInt(cont) <= 0) {
             gameoverthing.SetActive(true);
             canvasthing.SetActive(false);
         }

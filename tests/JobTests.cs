@@ -207,9 +207,15 @@ public class JobTests {
     public void ViewersAndGameOver() {
         NewRoom();
         var shown = new List<int>();
-        room.afterFrame = () => shown.Add(int.Parse(room.viewers.text.Split(' ')[1]));
-        Play("30");
+        room.afterFrame = () => {
+            if (!room.gameOver.activeSelf) {
+                shown.Add(int.Parse(room.viewers.text.Split(' ')[1]));
+            }
+        };
+        Play("60");
+        Assert.True(room.gameOver.activeSelf);
+        Assert.False(room.canvas.activeSelf);
+        Assert.Equal(0, shown.Last());
         Assert.True(shown.Max() > 10);
-        Assert.True(shown.Last() < shown.Max());
     }
 }
