@@ -74,9 +74,9 @@ public class GameController : MonoBehaviour
         // chance per second.
         Evento = Random.Range(1, 12);
 
-        // Once the event has fired, the next roll restores normal internet decay, so the doubled
-        // rate lasts about one second.
-        if (hermanaOcurrs) {
+        // Once the event has fired, the first roll after the sibling has gone restores normal
+        // internet decay, so the doubled rate lasts while she is there.
+        if (hermanaOcurrs && !EventoHermanaObject.activeSelf) {
             decayRate[0] = 2;
         }
 

@@ -103,8 +103,9 @@ public class JobTests {
         Play("3.6");
         Assert.True(room.sibling.activeSelf);
         Assert.Equal("¡Tengo LAGG!", room.eventText.text);
-        // Internet falls under 70, so that the answers' 30 shows in full.
+        float before = Internet;
         Play("4");
+        Assert.Equal(16, before - Internet, 0.01);
 
         Play("0.7 Vertical_P4=1", "0 A1P4");
         var wanted = room.buttonText.text.Split(' ');
@@ -113,6 +114,11 @@ public class JobTests {
         Play("0 " + (wanted[0] == "A1" ? "A2" : "A1") + "P4", "0 " + wanted[1] + "P4", "0 " + wanted[2] + "P4", "0 " + wanted[3] + "P4");
         Assert.False(room.sibling.activeSelf);
         Assert.Equal(30, changes.Sum(), 0.5);
+
+        Play("1");
+        before = Internet;
+        Play("2");
+        Assert.Equal(4, before - Internet, 0.01);
     }
 
     [Fact]
