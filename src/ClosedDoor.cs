@@ -15,8 +15,7 @@ public class ClosedDoor : MonoBehaviour {
             openDoor.SetActive(true);
         }
                                    else {
-            // FindWithTag returns the first Player found, which need not be the one that collided.
-            GameObject.FindWithTag("Player").GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            other.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         }
     }
 }

@@ -6,8 +6,7 @@ using UnityEngine;
 public class HermanaCollider : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D other){
         if (other.gameObject.CompareTag("Player")) {
-            // Zeroes the first tagged player found, not necessarily the one that hit.
-            GameObject.FindWithTag("Player").GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            other.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         }
     }
 }

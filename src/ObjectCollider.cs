@@ -12,8 +12,7 @@ public class ObjectCollider : MonoBehaviour {
 
     void OnCollisionEnter2D(Collision2D other){
         if (other.gameObject.CompareTag("Player")) {
-            // Stops the first tagged player found, not necessarily the one that collided.
-            GameObject.FindWithTag("Player").GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            other.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         }
     }
 }

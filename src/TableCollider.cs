@@ -6,8 +6,7 @@ using UnityEngine;
 public class TableCollider : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D other){
         if (other.gameObject.CompareTag("Player")) {
-            // Stops the first tagged player found.
-            GameObject.FindWithTag("Player").GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+            other.gameObject.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         }
     }
 }

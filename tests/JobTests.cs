@@ -59,12 +59,25 @@ public class JobTests {
         Assert.False(room.players[0].GetComponent<Animator>().GetBool("Moving"));
     }
 
-    [Fact]
-    public void ObstaclesStopThePlayerThatBumpsThem() {
-        NewRoom();
-        // P2 walks into the plate, P3 into the obstacle, P4 into Table2.
-        Play("1 Vertical_P2=1 Vertical_P3=1 Horizontal_P4=1 Vertical_P4=1");
-        Assert.All(new[] { 2, 3, 4 }, p => Assert.True(At(p).y < 2.1f));
+    [Theory]
+    // P2 walks into the plate, P3 into the obstacle, P4 into Table2, P1 elsewhere.
+    [InlineData(0, "1 Vertical_P2=1 Vertical_P3=1 Horizontal_P4=1 Vertical_P4=1 Horizontal_P1=-1", new[] { 2, 3, 4 })]
+    // The sibling is there from the first second: P4 walks into her.
+    [InlineData(18, "1 Vertical_P4=1 Horizontal_P1=-1", new[] { 4 })]
+    public void ObstaclesStopThePlayerThatBumpsThem(int seed, string line, int[] bumpers) {
+        NewRoom(seed);
+        var stopped = new HashSet<int>();
+        room.afterFrame = () => {
+            for (int player = 1; player <= 4; player++) {
+                if (Velocity(player) == Vector2.zero) {
+                    stopped.Add(player);
+                }
+            }
+        };
+        Play(line);
+        Assert.DoesNotContain(1, stopped);
+        Assert.All(bumpers, p => Assert.Contains(p, stopped));
+        Assert.All(bumpers, p => Assert.True(At(p).y < 2.1f));
     }
 
     [Fact]
@@ -78,7 +91,15 @@ public class JobTests {
         Assert.True(room.players[1].GetComponent<Carrying>().carry);
         Assert.True(room.closedDoor.activeSelf);
 
-        Play("2 Vertical_P2=-1");
+        var stops = new List<Vector2>();
+        room.afterFrame = () => {
+            if (Velocity(2) == Vector2.zero) {
+                stops.Add(Velocity(1));
+            }
+        };
+        Play("2 Vertical_P2=-1 Horizontal_P1=-1");
+        Assert.NotEmpty(stops);
+        Assert.All(stops, p1 => Assert.Equal(-2, p1.x));
         Assert.True(room.closedDoor.activeSelf);
         Assert.True(At(2).y > -1.1f);
     }
