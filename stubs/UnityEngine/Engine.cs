@@ -56,9 +56,13 @@ namespace UnityEngine {
                 script.started = true;
                 Call(script, "Start");
             }
-            scripts.Where(s => s.started && s.Runs).ToList().ForEach(s => Call(s, "FixedUpdate"));
+            foreach (var script in scripts.Where(s => s.started && s.Runs)) {
+                Call(script, "FixedUpdate");
+            }
             Physics();
-            scripts.Where(s => s.started && s.Runs).ToList().ForEach(s => Call(s, "Update"));
+            foreach (var script in scripts.Where(s => s.started && s.Runs)) {
+                Call(script, "Update");
+            }
             foreach (var invocation in invocations.ToList()) {
                 if (invocations.Contains(invocation) && invocation.next <= now + 1e-6) {
                     invocation.next += invocation.rate;
