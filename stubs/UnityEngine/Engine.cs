@@ -114,10 +114,11 @@ namespace UnityEngine {
         static void Physics() {
             var live = objects.Where(o => o.active).ToList();
             var boxes = live.SelectMany(o => o.components.OfType<Collider2D>()).ToList();
+            var bodies = live.Where(o => o.GetComponent<Rigidbody2D>() != null).ToList();
             var pushed = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var mover in live) {
+            foreach (var mover in bodies) {
                 var body = mover.GetComponent<Rigidbody2D>();
-                if (body == null || body.velocity == Vector2.zero) {
+                if (body.velocity == Vector2.zero) {
                     continue;
                 }
                 var from = mover.transform.position;
@@ -137,7 +138,7 @@ namespace UnityEngine {
             var touching = new HashSet<(Collider2D, Collider2D)>();
             foreach (var a in boxes) {
                 foreach (var b in boxes.Where(b => a.id < b.id && a.gameObject != b.gameObject)) {
-                    bool moving = a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null;
+                    bool moving = bodies.Contains(a.gameObject) || bodies.Contains(b.gameObject);
                     if (moving && (pushed.Contains((a, b)) || Overlap(a, a.transform.position, b))) {
                         touching.Add((a, b));
                     }
