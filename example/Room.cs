@@ -153,7 +153,9 @@ public class Room {
         room.clothes.slideLose = 0.5f;
         room.clothes.slideWin = 5;
         Box(template, 0.2f, 0.2f);
-        room.clothesGen.AddComponent<ClothesGen>().Clothes = template;
+        var generator = room.clothesGen.AddComponent<ClothesGen>();
+        generator.Clothes = template;
+        generator.spawnRate = 0.5f;
 
         room.fire = Make("Fire", -1.5f, -1.5f);
         room.fire.AddComponent<FireScript>();

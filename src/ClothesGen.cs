@@ -46,9 +46,7 @@ public class ClothesGen : MonoBehaviour {
                 limiter++;
                 end++;
 
-                // Scaling by deltaTime makes the gap depend on frame rate, e.g. 15 * 0.016 is
-                // about 0.24 seconds.
-                nextSpawn = Time.time + spawnRate * Time.deltaTime;
+                nextSpawn = Time.time + spawnRate;
 
                 // Each item steps 0.3 to the right along its row.
                 randX = randX + 0.3f;
