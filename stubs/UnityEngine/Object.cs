@@ -105,8 +105,6 @@ namespace UnityEngine {
         public bool CompareTag(string tag) => this.tag == tag;
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.active && o.name == name);
-
-        public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.active && o.tag == tag);
     }
 
     /// <summary>
