@@ -58,7 +58,7 @@ public class EventoHermanaScript : MonoBehaviour
 
     void onPressButton(GameObject player){
         button = buttons[0] + player.name;
-        bool a = false;
+        bool startedThisFrame = false;
         // caso stops a second press of A from reshuffling the sequence once it has started.
         if (Input.GetButtonDown(button) && currentInterObj != null && caso == false) {
             caso = true;
@@ -69,12 +69,12 @@ public class EventoHermanaScript : MonoBehaviour
                 listButtonsDisplay[i] = buttons[randy];
             }
             displayTextCombination(listButtonsDisplay);
-            a = true;
+            startedThisFrame = true;
         }
 
-        // The flag a skips the opening press of A in the same frame so it isn't counted as the
+        // startedThisFrame skips the opening press of A in the same frame so it isn't counted as the
         // first answer.
-        if (Input.anyKeyDown  && contador <= 4 && caso  && a == false) {
+        if (Input.anyKeyDown  && contador <= 4 && caso  && startedThisFrame == false) {
             // A key that is not one of the four buttons returns a placeholder that never matches,
             // so it costs a step with no point.
             if (handleInputButtons(player) == listButtons[contador]) {
