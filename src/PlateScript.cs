@@ -33,7 +33,7 @@ public class PlateScript : MonoBehaviour {
         }
     }
 
-    void onPressButton(GameObject player, string boolCheck){
+    void onPressButton(GameObject player, string sourceTable){
         button = "A1" + player.name;
         if (Input.GetButtonDown(button)  && platePicker != null) {
             // Hides the resting plate and shows the carried one.
@@ -43,11 +43,11 @@ public class PlateScript : MonoBehaviour {
             player.GetComponent<Carrying>().carry = true;
             plateCarried.transform.position = player.transform.position;
             // The source table is flagged so the plate cannot be dropped back onto it.
-            if (boolCheck == "table1") {
+            if (sourceTable == "table1") {
                  table1.GetComponent<TableScript>().table1 = true;
                  table2.GetComponent<TableScript>().table2 = false;
             }
-            else if (boolCheck == "table2") {
+            else if (sourceTable == "table2") {
                 table2.GetComponent<TableScript>().table2 = true;
                 table1.GetComponent<TableScript>().table1 = false;
             }
