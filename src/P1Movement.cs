@@ -33,11 +33,11 @@ public class P1Movement : MonoBehaviour{
         float moveX = Input.GetAxisRaw("Horizontal_P" + id);
         float moveY = Input.GetAxisRaw("Vertical_P" + id);
 
-        Vector2 speed1 = new Vector2(moveX, moveY);
+        Vector2 direction = new Vector2(moveX, moveY);
 
         // Sets velocity directly each step, overriding any zeroing from collisions next physics
         // step.
-        rb2d.velocity = speed1*speed;
+        rb2d.velocity = direction*speed;
 
         if (rb2d.velocity != Vector2.zero) {
             moving = true;

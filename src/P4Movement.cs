@@ -20,10 +20,10 @@ public class P4Movement : MonoBehaviour{
         float moveX = Input.GetAxisRaw("Horizontal_P4");
         float moveY = Input.GetAxisRaw("Vertical_P4");
 
-        Vector2 speed1 = new Vector2(moveX, moveY);
+        Vector2 direction = new Vector2(moveX, moveY);
 
         // Velocity is set each step, so a collision stop lasts only one step.
-        rb2d.velocity = speed1*speed;
+        rb2d.velocity = direction*speed;
     }
 
     void OnCollisionEnter2D(Collision2D collision){
