@@ -40,11 +40,11 @@ public class ComputerScript : MonoBehaviour {
     /// </summary>
     private float time = 15;
 
-    private bool inv;
+    private bool running;
 
     private bool cd;
 
-    private bool cter;
+    private bool runEnded;
 
     void Start() {
 
@@ -53,7 +53,7 @@ public class ComputerScript : MonoBehaviour {
     void Update() {
         print(postCount);
 
-        if (inv) {
+        if (running) {
             // Decays by spamDif per second, so presses are needed to stay above 30.
             postCount -= spamDif * Time.deltaTime;
 
@@ -71,7 +71,7 @@ public class ComputerScript : MonoBehaviour {
 
         if (socialMediaExpert != null && cd == false) {
             onPressButton(socialMediaExpert);
-            if (cter == false){
+            if (runEnded == false){
                 spamming(socialMediaExpert);
             }
         }
@@ -89,10 +89,10 @@ public class ComputerScript : MonoBehaviour {
             socialMediaChecker.GetComponent<Rigidbody2D>().isKinematic = false;
             spamTime = 0;
             contador = 0;
-            cter = true;
+            runEnded = true;
             cd = true;
             postCount = 50;
-            inv = false;
+            running = false;
             print("Working YAAS");
             buttonPress.SetActive(false);
         }
@@ -105,7 +105,7 @@ public class ComputerScript : MonoBehaviour {
         if (Input.GetButtonDown(button) && spamTime < 1) {
             buttonPress.SetActive(true);
             postCount = 50;
-            inv = true;
+            running = true;
             timeBtSpam = 0;
             player.GetComponent<P1Movement>().enabled = false;
             player.GetComponent<Rigidbody2D>().isKinematic = true;
@@ -114,7 +114,7 @@ public class ComputerScript : MonoBehaviour {
             socialMediaChecker = player;
             // Freezes the player at the spot where the run started.
             localizer.transform.position = socialMediaChecker.transform.position;
-            cter = false;
+            runEnded = false;
         }
     }
 

@@ -31,7 +31,7 @@ public class RouterScript : MonoBehaviour {
 
     public float rewardRt;
 
-    private bool check;
+    private bool running;
 
     private bool cd;
 
@@ -40,7 +40,7 @@ public class RouterScript : MonoBehaviour {
     }
 
     void Update() {
-        if (check) {
+        if (running) {
             //Para que el player a la cual se le miro el post se quede en el lugar
             engineerChecker.transform.position = localizer.transform.position;
         }
@@ -56,7 +56,7 @@ public class RouterScript : MonoBehaviour {
             StopAllCoroutines();
             fixTime = 0;
             contador = 0;
-            check = false;
+            running = false;
             cd = true;
             print("Working YAAS");
             GlobalVar.gManager.sliderInternet.value += rewardRt;
@@ -81,7 +81,7 @@ public class RouterScript : MonoBehaviour {
             StartCoroutine(DeactivatePlayer());
             engineerChecker = player;
             localizer.transform.position = engineerChecker.transform.position;
-            check = true;
+            running = true;
         }
     }
 
