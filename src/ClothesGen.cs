@@ -31,7 +31,7 @@ public class ClothesGen : MonoBehaviour {
         // After ten idle seconds the layout resets to the first row.
         if (delay == 10) {
             end = 0;
-            randX = -0f;
+            randX = 0f;
             randY = -0.5f;
             randZ = 10;
             delay = 0;
@@ -62,7 +62,7 @@ public class ClothesGen : MonoBehaviour {
             limiter = 0;
             randY = randY + 0.2f;
             randZ = randZ + 1f;
-            randX = -0f;
+            randX = 0f;
         }
     }
 }
